@@ -1,0 +1,92 @@
+using System;
+using System.Text;
+using System.Net.Sockets;
+
+namespace CustomLibraries.Threading
+{
+    public class CustomSocket
+    {
+        private DateTime _TimeLastAccess;
+        public DateTime TimeLastAccess
+        {
+            get { return _TimeLastAccess; }
+            set { _TimeLastAccess = value; }
+        }
+
+        public Socket Client
+        {
+            get { return _clientSocket; }
+            set { _clientSocket = value; }
+        }
+        private Socket _clientSocket = null;
+        private string _ticket = string.Empty;
+        private string _clientIP = null;
+
+        public CustomSocket(string host, int port, string ticket, string clientIP = null, int timeoutConnect = 1000)
+        {
+
+            this._TimeLastAccess = DateTime.Now;
+            this._ticket = ticket;
+            this._clientIP = clientIP;
+
+
+            _clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            Client.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.Debug, 1);
+            Client.ReceiveTimeout = 10000;
+            Client.SendTimeout = 10000; 
+            
+            try
+            {
+                // Do an Async connect, and wait... 
+                IAsyncResult result = _clientSocket.BeginConnect(host, port, null, null);
+                bool success = result.AsyncWaitHandle.WaitOne(timeoutConnect, true);
+
+                // The wait handle is also signalled when the connect fails, so Connected is
+                // checked as well as the timeout.
+                if (!success || !_clientSocket.Connected)
+                {
+                    throw new Exception("Nao foi possivel conectar: " + host);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Closing here keeps a failed or timed-out connect from leaving the socket open.
+                _clientSocket.Close();
+                throw ex;
+            }
+
+
+            string auth = Autentica();
+            // An empty reply, whether from a null ticket or a server that closed without sending,
+            // ends construction here with no accept check.
+            if (auth == string.Empty) return;
+
+            if (!auth.StartsWith("OK") && !auth.StartsWith("TICKET BILLING IS OFF"))
+            {
+                throw new Exception("Autenticacao Invalida!");
+            }
+        }
+
+        public string Autentica()
+        {
+            if (_ticket == null) return string.Empty; 
+
+            string result;
+            byte[] buf = new byte[100];
+            int nbytes = 0;
+            try
+            {
+                result = "TICKET " + _ticket;
+                if (_clientIP != null) result += " " + _clientIP;
+
+                Client.Send(System.Text.Encoding.GetEncoding(1252).GetBytes(result));
+                // One Receive of at most 100 bytes; a longer reply is cut, and silence past
+                // ReceiveTimeout throws.
+                nbytes = Client.Receive(buf, 100, SocketFlags.None); // espera a msg de autenticacao ou encerra
+            }
+            catch (Exception ex) { throw new Exception(ex.Message); }
+            return Encoding.ASCII.GetString(buf, 0, nbytes);
+        }
+
+    }
+}
