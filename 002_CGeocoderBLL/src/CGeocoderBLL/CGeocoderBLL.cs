@@ -12,6 +12,7 @@ using System.ComponentModel;
 
 using CustomLibraries.Threading;
 using System.Data;
+using System.Configuration;
 
 namespace CGeocoderBLL
 {
@@ -124,9 +125,7 @@ namespace CGeocoderBLL
             object[] param = (object[])e.Argument;
             try
             {
-                // The dist value packed by RevGeocodeXY_Async at index 2 is not read here. This
-                // calls the double overload without a distance.
-                e.Result = this.RevGeocodeXY((Double)param[0], (Double)param[1], false);
+                e.Result = this.RevGeocodeXY(((Double)param[0]).ToString(nfi), ((Double)param[1]).ToString(nfi), (int)param[2], false);
             }
             catch (Exception ex)
             {
@@ -172,8 +171,9 @@ namespace CGeocoderBLL
         }
 
         /// <summary>
-        /// This opens a fresh socket to the fixed strIP/intPort constants, not to the IP/Porta
-        /// properties or the pool. It makes one Receive of at most 1024 bytes.
+        /// This opens a fresh socket, not through the IP/Porta properties or the pool, to the host
+        /// program's appSettings strIpServidor/strPortaServidor when present, else to the
+        /// strIP/intPort constants. It makes one Receive of at most 1024 bytes.
         /// </summary>
         string SendCmd(string cmd)
         {
@@ -185,7 +185,8 @@ namespace CGeocoderBLL
                   , ProtocolType.Tcp);
                 sClient.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.Debug, 1);
 
-                IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(strIP), intPort);
+                string porta = ConfigurationManager.AppSettings["strPortaServidor"];
+                IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(ConfigurationManager.AppSettings["strIpServidor"] ?? strIP), porta != null ? int.Parse(porta) : intPort);
 
                 sClient.Connect(remoteEP);
                 sClient.Send(Encoding.GetEncoding("windows-1252").GetBytes(cmd));
@@ -1002,8 +1003,8 @@ namespace CGeocoderBLL
         }
 
         /// <summary>
-        /// GeoCode goes through SendCmd on a fresh socket to the fixed address, not through the
-        /// authenticated pool that the other commands use.
+        /// GeoCode goes through SendCmd on a fresh socket to the appSettings address (else the
+        /// fixed one), not through the authenticated pool that the other commands use.
         /// </summary>
         public string GeoCode(String x, String y, Boolean latim = false)
         {
