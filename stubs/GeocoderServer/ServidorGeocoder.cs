@@ -249,7 +249,7 @@ namespace GeocoderServer
         {
             string[] rua = Palavras(Op(op, "Rua"));
             string cidade = Dobra(Op(op, "Cidade"));
-            int nro = int.Parse(Op(op, "Nro") == "" ? "0" : Op(op, "Nro"));
+            int nro = Nro(op);
             bool latim = Dobra(Op(op, "LATIM")) == "TRUE";
             var achados = Base
                 .Where(s => Dobra(s.Cidade) == cidade &&
@@ -258,8 +258,7 @@ namespace GeocoderServer
                 .OrderBy(a => a.Fora).Take(qtde);
             return achados.Select(a =>
             {
-                double t = Math.Max(0, Math.Min(1, (double)(nro - a.S.NroIni) / (a.S.NroFim - a.S.NroIni)));
-                string linha = Endereco(a.S, t, true, latim);
+                string linha = Endereco(a.S, Posicao(a.S, nro), true, latim);
                 if (nome.EndsWith("KM"))
                 {
                     // Quilometros que o numero pedido fica alem da faixa do segmento.
@@ -267,6 +266,17 @@ namespace GeocoderServer
                 }
                 return linha;
             }).ToList();
+        }
+
+        static int Nro(Dictionary<string, string> op)
+        {
+            return Op(op, "Nro") == "" ? 0 : int.Parse(Op(op, "Nro"));
+        }
+
+        // Posicao (0 a 1) do numero no segmento, presa a sua faixa.
+        static double Posicao(Segmento s, int nro)
+        {
+            return Math.Max(0, Math.Min(1, (double)(nro - s.NroIni) / (s.NroFim - s.NroIni)));
         }
 
         static double Comprimento(Segmento s)
@@ -277,10 +287,10 @@ namespace GeocoderServer
 
         static List<string> Cep(Dictionary<string, string> op)
         {
-            int nro = int.Parse(Op(op, "Nro") == "" ? "0" : Op(op, "Nro"));
+            int nro = Nro(op);
             bool latim = Dobra(Op(op, "LATIM")) == "TRUE";
             return Base.Where(s => s.Cep == Op(op, "Cep").Replace("-", ""))
-                .Select(s => Endereco(s, Math.Max(0, Math.Min(1, (double)(nro - s.NroIni) / (s.NroFim - s.NroIni))), true, latim))
+                .Select(s => Endereco(s, Posicao(s, nro), true, latim))
                 .Take(Qtde(op)).ToList();
         }
 

@@ -20,6 +20,8 @@ namespace GeocoderWinTester.Tests
         public static readonly string Ticket = ConfigurationManager.AppSettings["strTicket"];
         public static readonly ServidorGeocoder Servidor = new ServidorGeocoder(Ticket);
         public static readonly int Porta = Servidor.Iniciar(0);
+        /// <summary>A resposta do geocoder de teste para X -46.71, Y -23.55.</summary>
+        public const string Exemplo100 = "Rua Exemplo;100;Centro;São Paulo;SP;01234000";
     }
 
     /// <summary>

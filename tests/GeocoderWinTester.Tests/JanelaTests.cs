@@ -8,7 +8,7 @@ namespace GeocoderWinTester.Tests
     /// <summary>Os trabalhos da janela, pelos botoes de Form1, contra o geocoder de teste.</summary>
     public class JanelaTests
     {
-        const string Exemplo100 = "Rua Exemplo;100;Centro;São Paulo;SP;01234000";
+        const string Exemplo100 = Geocoder.Exemplo100;
 
         [Fact]
         public void Conectar_AutenticaOTicketEHabilitaOsComandos()

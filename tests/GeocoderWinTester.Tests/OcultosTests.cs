@@ -11,7 +11,7 @@ namespace GeocoderWinTester.Tests
     /// <summary>Os botoes que Form1_Load esconde, chamados pelo handler, e revGeocodeThread.</summary>
     public class OcultosTests
     {
-        const string Exemplo100 = "Rua Exemplo;100;Centro;São Paulo;SP;01234000";
+        const string Exemplo100 = Geocoder.Exemplo100;
         static readonly string Log = "GeocoderWinTester_" + Process.GetCurrentProcess().Id + ".log";
 
         [Theory]

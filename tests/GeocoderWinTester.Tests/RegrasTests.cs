@@ -13,7 +13,7 @@ namespace GeocoderWinTester.Tests
     /// <summary>As regras em que os trabalhos se apoiam: autenticacao, pool, quadros e SendCmd.</summary>
     public class RegrasTests
     {
-        const string Exemplo100 = "Rua Exemplo;100;Centro;São Paulo;SP;01234000";
+        const string Exemplo100 = Geocoder.Exemplo100;
 
         static CGeocoderBLL.CGeocoderBLL Conectado(int porta)
         {
