@@ -173,7 +173,8 @@ namespace CGeocoderBLL
         /// <summary>
         /// This opens a fresh socket, not through the IP/Porta properties or the pool, to the host
         /// program's appSettings strIpServidor/strPortaServidor when present, else to the
-        /// strIP/intPort constants. It makes one Receive of at most 1024 bytes.
+        /// strIP/intPort constants. It reads, 1024 bytes at most at a time, until the reply ends
+        /// with a line feed or the server closes.
         /// </summary>
         string SendCmd(string cmd)
         {
@@ -183,7 +184,7 @@ namespace CGeocoderBLL
             {
                 sClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream
                   , ProtocolType.Tcp);
-                sClient.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.Debug, 1);
+                sClient.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, 1);
 
                 string porta = ConfigurationManager.AppSettings["strPortaServidor"];
                 IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(ConfigurationManager.AppSettings["strIpServidor"] ?? strIP), porta != null ? int.Parse(porta) : intPort);
@@ -192,8 +193,13 @@ namespace CGeocoderBLL
                 sClient.Send(Encoding.GetEncoding("windows-1252").GetBytes(cmd));
                 byte[] receiveData = new byte[inResponseLength];
                 str = null;
-                int nb = sClient.Receive(receiveData, inResponseLength, SocketFlags.None);
-                str = bytesToString(receiveData, 0, nb);
+                int nb;
+                do
+                {
+                    nb = sClient.Receive(receiveData, inResponseLength, SocketFlags.None);
+                    str += bytesToString(receiveData, 0, nb);
+                }
+                while (nb > 0 && !str.EndsWith("\n"));
             }
             catch (Exception ex)
             {
@@ -201,10 +207,7 @@ namespace CGeocoderBLL
             }
             finally
             {
-                // sClient is null if the Socket constructor threw, and then this line throws
-                // NullReferenceException, which replaces the first error. A socket that never
-                // connected is also left unclosed.
-                if (sClient.Connected) sClient.Close();
+                if (sClient != null) sClient.Close();
             }
             return str;
         }
@@ -840,8 +843,9 @@ namespace CGeocoderBLL
         {
             StringBuilder sbRspnse = new StringBuilder();
             // Each call borrows one socket from the pool and must hand it back through PutSocket
-            // on every exit path: the early returns, the timeout and the catch all call PutSocket
-            // before leaving. A new exit that skips it keeps the socket checked out of the pool.
+            // exactly once on every exit path: the early returns and the catch call PutSocket
+            // before leaving, and the timeout throws into the catch. A new exit that skips it keeps
+            // the socket checked out of the pool; one that calls it twice lets two callers share it.
             CustomSocket socket = null;
             int recCnt = 0; // guarda quantos caracteres foram retornados na chamada socket.Receive.
             int totalSize = 0; // guarda o tamanho total do buffer que esta chegando.
@@ -871,6 +875,14 @@ namespace CGeocoderBLL
 
                         //Recupera o tamanho total do buffer que esta sendo enviado e recupera os valores na array
                         recCnt = socket.Client.Receive(receiveData, inResponseLength, SocketFlags.None);
+                        // The six size digits may take more than one read; only a server that closes
+                        // first leaves fewer of them.
+                        int lidos = recCnt;
+                        while (lidos > 0 && recCnt < 6)
+                        {
+                            lidos = socket.Client.Receive(receiveData, recCnt, inResponseLength - recCnt, SocketFlags.None);
+                            recCnt += lidos;
+                        }
                         //Caso tenha retornado menos do que 6 caracteres
                         if (recCnt < 6)
                         {
@@ -916,7 +928,6 @@ namespace CGeocoderBLL
                             timeOutReceive--;
                             if (timeOutReceive <= 0)
                             {
-                                ConnectionPoolTCP.PutSocket(socket);
                                 throw new Exception("Timeout de recepcao!!!");
                             }
                             //Caso o total seja menor que o tamanho esperado fica em sleep 1 milisegundo para aguardar o restante do pacote.
@@ -927,11 +938,15 @@ namespace CGeocoderBLL
                         break;
                     //Caso seja qualquer outro comando recupera os valores e coloca no retorno
                     default:
-                        // Other commands get a single read of at most inResponseLength (1024)
-                        // bytes. Any reply longer than that is cut at whatever that one read
-                        // returned.
-                        recCnt = socket.Client.Receive(receiveData, inResponseLength, SocketFlags.None);
-                        sbRspnse.Append(bytesToString(receiveData, 0, recCnt));
+                        // Other commands reply with one line, read inResponseLength (1024) bytes at
+                        // most at a time until it ends with a line feed or the server closes.
+                        // REGISTRY answers just "OK", with no line end, in one read.
+                        do
+                        {
+                            recCnt = socket.Client.Receive(receiveData, inResponseLength, SocketFlags.None);
+                            sbRspnse.Append(bytesToString(receiveData, 0, recCnt));
+                        }
+                        while (recCnt > 0 && tTCmd != ComandosGeocoder.REGISTRY && !sbRspnse.ToString().EndsWith("\n"));
                         break;
                 }
             }

@@ -31,7 +31,7 @@ namespace CustomLibraries.Threading
 
 
             _clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            Client.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.Debug, 1);
+            Client.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, 1);
             Client.ReceiveTimeout = 10000;
             Client.SendTimeout = 10000; 
             
@@ -57,12 +57,13 @@ namespace CustomLibraries.Threading
 
 
             string auth = Autentica();
-            // An empty reply, whether from a null ticket or a server that closed without sending,
-            // ends construction here with no accept check.
-            if (auth == string.Empty) return;
+            // Only a null ticket, which sends nothing, ends construction here with no accept check;
+            // an empty reply from a server that closed without sending is refused below.
+            if (_ticket == null) return;
 
             if (!auth.StartsWith("OK") && !auth.StartsWith("TICKET BILLING IS OFF"))
             {
+                _clientSocket.Close();
                 throw new Exception("Autenticacao Invalida!");
             }
         }
@@ -80,11 +81,17 @@ namespace CustomLibraries.Threading
                 if (_clientIP != null) result += " " + _clientIP;
 
                 Client.Send(System.Text.Encoding.GetEncoding(1252).GetBytes(result));
-                // One Receive of at most 100 bytes; a longer reply is cut, and silence past
-                // ReceiveTimeout throws.
-                nbytes = Client.Receive(buf, 100, SocketFlags.None); // espera a msg de autenticacao ou encerra
+                // Reads until the reply ends with a line feed, the server closes or 100 bytes have
+                // come; a longer reply is cut, and silence past ReceiveTimeout throws.
+                int lidos;
+                do
+                {
+                    lidos = Client.Receive(buf, nbytes, 100 - nbytes, SocketFlags.None); // espera a msg de autenticacao ou encerra
+                    nbytes += lidos;
+                }
+                while (lidos > 0 && nbytes < 100 && buf[nbytes - 1] != '\n');
             }
-            catch (Exception ex) { throw new Exception(ex.Message); }
+            catch (Exception ex) { Client.Close(); throw new Exception(ex.Message); }
             return Encoding.ASCII.GetString(buf, 0, nbytes);
         }
 
