@@ -93,7 +93,6 @@ namespace CGeocoderBLL
         /// </summary>
         public void executa_RevGeocoder(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
             Double[] param = (Double[])e.Argument;
             try
             {
@@ -121,7 +120,6 @@ namespace CGeocoderBLL
 
         public void executa_RevGeocoderXY(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
             object[] param = (object[])e.Argument;
             try
             {
@@ -135,7 +133,6 @@ namespace CGeocoderBLL
 
         public void executa_RevGeocoderKM(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
             object[] param = (object[])e.Argument;
             try
             {
@@ -387,9 +384,6 @@ namespace CGeocoderBLL
             {
                 throw exp;
             }
-
-            char[] teste = sbRetorno.ToString().ToCharArray();
-
             return sbRetorno.ToString();
         }
 
