@@ -962,22 +962,20 @@ namespace CGeocoderBLL
         /// </summary>
         /// <param name="recBytes">byte[] com os parametros que desejam som convertidos</param>
         /// <param name="start">Posicao inicial onde desejasse inicar a conversao</param>
-        /// <param name="end">Quantidade de bytes a converter</param>
+        /// <param name="count">Quantidade de bytes a converter</param>
         /// <returns>Retorna uma string</returns>
-        private string bytesToString(byte[] recBytes, int start, int end)
+        private string bytesToString(byte[] recBytes, int start, int count)
         {
             string recString;
 
             // The bytes are first decoded as UTF-7, then re-encoded and converted to windows-1252.
             // The result therefore depends on how UTF-7 decodes the server bytes, not on a direct
             // windows-1252 decode.
-            Encoding encUtf1252 = Encoding.GetEncoding("windows-1252");
+            Encoding enc1252 = Encoding.GetEncoding("windows-1252");
             Encoding encUtf7 = Encoding.GetEncoding("utf-7");
-            // The third argument is a byte count starting at start, not an end index. Callers pass
-            // (6, recCnt - 6) and (0, nb) accordingly.
-            recString = encUtf7.GetString(recBytes, start, end);
-            byte[] recByte = System.Text.Encoding.Convert(encUtf7, encUtf1252, encUtf7.GetBytes(recString));
-            recString = encUtf1252.GetString(recByte);
+            recString = encUtf7.GetString(recBytes, start, count);
+            byte[] recByte = System.Text.Encoding.Convert(encUtf7, enc1252, encUtf7.GetBytes(recString));
+            recString = enc1252.GetString(recByte);
             return recString;
         }
 
