@@ -2345,7 +2345,6 @@ namespace GeocoderWinTester
         /// </summary>
         public void revGeocodeThread()
         {
-            string scanalGeoMsg;
             CGeocoderBLL.CGeocoderBLL theobjGeocode = new CGeocoderBLL.CGeocoderBLL();
             theobjGeocode.IP = this.ip;
             theobjGeocode.Porta = this.porta;
@@ -2361,7 +2360,7 @@ namespace GeocoderWinTester
                         // and numY, which belong to the UI thread.
                         lock (this)
                         {
-                            scanalGeoMsg = theobjGeocode.GeoCodeNew(Convert.ToDouble(numX.Value,nfi), Convert.ToDouble(numY.Value,nfi), false);  //chama o método que realiza a macro
+                            theobjGeocode.GeoCodeNew(Convert.ToDouble(numX.Value,nfi), Convert.ToDouble(numY.Value,nfi), false);  //chama o método que realiza a macro
                         }
                     }
                     catch (System.Exception ex2)
@@ -2723,8 +2722,6 @@ namespace GeocoderWinTester
             double sx = Convert.ToDouble(numPassoX.Value,nfi);
             double sy = Convert.ToDouble(numPassoY.Value,nfi);
             
-            string textoColetado = "";
-
             int max = Convert.ToInt32(nreqs.Value);
             DateTime TInicial = DateTime.Now;
 
@@ -2750,9 +2747,6 @@ namespace GeocoderWinTester
             scanalGeoMsg.AppendFormat("Tempo Gasto para {0} RevGeocoder: ", nreqs.Value);
             scanalGeoMsg.AppendFormat("{0:D2}:{1:D2}:{2:D2}.{3:D3}", TempoGasto.Hours, TempoGasto.Minutes, TempoGasto.Seconds, TempoGasto.Milliseconds);
             scanalGeoMsg.Append("\r\n");
-            // textoColetado stays empty here. The results go to RevGeocodeXY_Async.txt, not to the
-            // text box.
-            scanalGeoMsg.Append(textoColetado);
             // The spin boxes are set to the point after the last queued one. For example, start
             // -46.71 with step 0.01 and 3 requests gives -46.68.
             numX.Value = new decimal(initX);
@@ -2899,8 +2893,6 @@ namespace GeocoderWinTester
             double sx = Convert.ToDouble(numPassoX.Value, nfi);
             double sy = Convert.ToDouble(numPassoY.Value, nfi);
 
-            string textoColetado = "";
-
             int max = Convert.ToInt32(nreqs.Value);
             DateTime TInicial = DateTime.Now;
 
@@ -2924,7 +2916,6 @@ namespace GeocoderWinTester
             scanalGeoMsg.AppendFormat("Tempo Gasto para {0} RevGeocoder: ", nreqs.Value);
             scanalGeoMsg.AppendFormat("{0:D2}:{1:D2}:{2:D2}.{3:D3}", TempoGasto.Hours, TempoGasto.Minutes, TempoGasto.Seconds, TempoGasto.Milliseconds);
             scanalGeoMsg.Append("\r\n");
-            scanalGeoMsg.Append(textoColetado);
             numX.Value = new decimal(initX);
             numY.Value = new decimal(initY);
             txtGeo.Text = scanalGeoMsg.ToString();
