@@ -2799,13 +2799,13 @@ namespace GeocoderWinTester
             // The mutex serialises callbacks that may complete on different threads. Without it,
             // two callbacks could open the same file for appending at once and one would fail.
             mutexArquivo.WaitOne();
-            DateTime TInicial = DateTime.Now;
+            DateTime TF = DateTime.Now;
             string textoResultado = String.Format(
                 "{0:D2}:{1:D2}:{2:D2}.{3:D3}",
-                TInicial.Hour,
-                TInicial.Minute,
-                TInicial.Second,
-                TInicial.Millisecond);
+                TF.Hour,
+                TF.Minute,
+                TF.Second,
+                TF.Millisecond);
 
             if (e.Error != null)
             {
@@ -2845,13 +2845,13 @@ namespace GeocoderWinTester
             // This shares the mutex with the XY callback even though it writes to a different
             // file, so the two batches also wait for each other.
             mutexArquivo.WaitOne();
-            DateTime TInicial = DateTime.Now;
+            DateTime TF = DateTime.Now;
             string textoResultado = String.Format(
                 "{0:D2}:{1:D2}:{2:D2}.{3:D3}",
-                TInicial.Hour,
-                TInicial.Minute,
-                TInicial.Second,
-                TInicial.Millisecond);
+                TF.Hour,
+                TF.Minute,
+                TF.Second,
+                TF.Millisecond);
 
             if (e.Error != null)
             {
